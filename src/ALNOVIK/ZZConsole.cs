@@ -8,7 +8,7 @@ namespace ALNOVIK
         [STAThread]
         static void Main(string[] args)
         {
-            Console.WriteLine(CmdPing("203.0.113.200"));
+            Console.WriteLine(CmdPing(args.Length > 0 ? args[0] : "203.0.113.200"));
             Console.ReadLine();           
         }
 
