@@ -39,7 +39,7 @@ namespace ALNOVIK
             p.StandardInput.WriteLine("exit");
 
             string strRst1 = p.StandardOutput.ReadToEnd();
-            if (strRst1.IndexOf("(0% loss)") != -1)
+            if (strRst1.IndexOf("(0% loss)") != -1 && strRst1.IndexOf("Destination host unreachable.") == -1)
             {
                 strRst = "連接";
             }
