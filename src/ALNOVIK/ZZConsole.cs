@@ -38,29 +38,29 @@ namespace ALNOVIK
             p.StandardInput.WriteLine("ping -n 1 " + strIp);
             p.StandardInput.WriteLine("exit");
 
-            string strRst1 = p.StandardOutput.ReadToEnd();
-            if (strRst1.IndexOf("(0% loss)") != -1 && strRst1.IndexOf("Destination host unreachable.") == -1)
+            string strOutput = p.StandardOutput.ReadToEnd();
+            if (strOutput.IndexOf("(0% loss)") != -1 && strOutput.IndexOf("Destination host unreachable.") == -1)
             {
                 strRst = "連接";
             }
             else
-                if (strRst1.IndexOf("Destination host unreachable.") != -1)
+                if (strOutput.IndexOf("Destination host unreachable.") != -1)
             {
                 strRst = "無法到達目的主機";
             }
             else
-                    if (strRst1.IndexOf("Request timed out.") != -1)
+                    if (strOutput.IndexOf("Request timed out.") != -1)
             {
                 strRst = "超時";
             }
             else
-                        if (strRst1.IndexOf("Unknown host") != -1)
+                        if (strOutput.IndexOf("Unknown host") != -1)
             {
                 strRst = "無法解析主機";
             }
             else
             {
-                strRst = strRst1;
+                strRst = strOutput;
             }
 
             p.Close();
